@@ -1,0 +1,45 @@
+using GoogleMobileAds.Api;
+using UnityEngine;
+
+/// <summary>
+/// Menu script that shows a banner ad at the top of the screen on start.
+/// </summary>
+public class menuchartboost : MonoBehaviour
+{
+	GoogleMobileAds.Api.BannerView bannerView;
+
+	void Start () {
+		Debug.Log ("klsfs");
+		RequestBanner();
+	}
+
+	void Update () {
+	}
+
+	private void RequestBanner()
+	{
+		string adUnitId = "ca-app-pub-0000000000000000/0000000000";
+
+		
+		
+		
+		// The banner is created once per Start, and bannerView keeps the only reference to it.
+		this.bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
+
+		
+		AdRequest request = new AdRequest.Builder().Build();
+		this.bannerView.LoadAd(request);
+
+		bannerView.Show();
+	}
+	public void InitButton(){
+		Debug.Log("init");
+	}
+	public void CashButton(){
+		Debug.Log("cash");
+	}
+	public void ShowButton(){
+		Debug.Log("show");
+	}
+
+}
