@@ -19,7 +19,11 @@ public static class Scenes
 	public static void Main(string[] args)
 	{
 		int level = int.Parse(args[0]), puzzle = int.Parse(args[1]), moves = int.Parse(args[2]);
+		CohesionSelectPuzzleManager select = Select(level);
+		Turn(select, 16);
+		Turn(select, -16);
 		Solve(Game<GameManagerCohesion>(level, puzzle), moves);
+		Select(level);
 		Solve(Game<Tutorial>(level, puzzle), moves);
 	}
 
@@ -53,8 +57,41 @@ public static class Scenes
 			prefab.AddComponent<Collider>();
 			prefab.SetActive(false);
 		}
+		if (name == "tegeltje")
+		{
+			prefab.AddComponent<Renderer>();
+			new GameObject("Label").AddComponent<tk2dTextMesh>().transform.parent = prefab.transform;
+		}
 		return prefab;
 	}
+
+	/// <summary>The select screen of a level, as its scene loads.</summary>
+	public static CohesionSelectPuzzleManager Select(int level)
+	{
+		globals.GetFsmInt("level").Value = level;
+		CohesionSelectPuzzleManager select = Load<CohesionSelectPuzzleManager>();
+		select.gameObject.SendMessage("Start");
+		Debug.Log(Screen(select));
+		return select;
+	}
+
+	/// <summary>A page turn as the arrows' FSM does it: step is 16 for the right arrow, -16 for the left.</summary>
+	public static void Turn(CohesionSelectPuzzleManager select, int step)
+	{
+		FsmInt begin = globals.GetFsmInt("beginnummertegeltje");
+		begin.Value += step;
+		select.gameObject.SendMessage("UpdateTegeltjes", begin.Value);
+		Debug.Log(Screen(select));
+	}
+
+	public static int Page(CohesionSelectPuzzleManager select) => (int)System.Math.Round((select.bolletje1.transform.position.x + 0.8f) / 0.4f);
+
+	/// <summary>The page, the arrows, and each tile's label, with '*' when solved (icoon3) and '-' when hidden.</summary>
+	public static string Screen(CohesionSelectPuzzleManager select) =>
+		"select, page " + Page(select) + ", left arrow " + (select.pijllinks.activeSelf ? "shown" : "hidden") + ", right arrow "
+		+ (select.pijlrechts.activeSelf ? "shown" : "hidden") + ", tiles " + string.Join(" ", Pool(select, "tegeltjeslijst").Select(tile =>
+			tile.transform.Find("Label").GetComponent<tk2dTextMesh>().text + (tile.GetComponent<Renderer>().material.name.StartsWith("icoon3") ? "*" : "")
+			+ (tile.activeSelf ? "" : "-")));
 
 	/// <summary>The game or tutorial scene for a puzzle, as the select screen's and the game's FSMs set it going.</summary>
 	public static T Game<T>(int level, int puzzle) where T : MonoBehaviour, new()
@@ -84,8 +121,11 @@ public static class Scenes
 		PlayerPrefsX.GetIntArray(recordKeys[globals.GetFsmInt("level").Value], 9999, 75)[globals.GetFsmInt("puzzelnummer").Value];
 
 	/// <summary>The blocks on the board, from the script's own pool.</summary>
-	public static IEnumerable<GameObject> Blocks(MonoBehaviour game) =>
-		((List<GameObject>)game.GetType().GetField("blokjeslijst", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game)).Where(b => b.activeSelf);
+	public static IEnumerable<GameObject> Blocks(MonoBehaviour game) => Pool(game, "blokjeslijst").Where(b => b.activeSelf);
+
+	/// <summary>A list of objects the script made and keeps to itself.</summary>
+	static List<GameObject> Pool(MonoBehaviour script, string field) =>
+		(List<GameObject>)script.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(script);
 
 	/// <summary>Four rows of four cells: the colour number of the block's name, or '.'.</summary>
 	public static string[] Board(MonoBehaviour game)
