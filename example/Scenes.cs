@@ -19,6 +19,11 @@ public static class Scenes
 	public static void Main(string[] args)
 	{
 		int level = int.Parse(args[0]), puzzle = int.Parse(args[1]), moves = int.Parse(args[2]);
+		menuchartboost menu = Menu();
+		menu.InitButton();
+		menu.ShowButton();
+		menu.CashButton();
+		menu.ShowButton();
 		CohesionSelectPuzzleManager select = Select(level);
 		Turn(select, 16);
 		Turn(select, -16);
@@ -63,6 +68,14 @@ public static class Scenes
 			new GameObject("Label").AddComponent<tk2dTextMesh>().transform.parent = prefab.transform;
 		}
 		return prefab;
+	}
+
+	/// <summary>The menu, as its scene loads.</summary>
+	public static menuchartboost Menu()
+	{
+		menuchartboost menu = Load<menuchartboost>();
+		menu.gameObject.SendMessage("Start");
+		return menu;
 	}
 
 	/// <summary>The select screen of a level, as its scene loads.</summary>

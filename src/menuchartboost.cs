@@ -7,6 +7,7 @@ using UnityEngine;
 public class menuchartboost : MonoBehaviour
 {
 	GoogleMobileAds.Api.BannerView bannerView;
+	string adUnitId = "ca-app-pub-0000000000000000/0000000000";
 
 	void Start () {
 		Debug.Log ("klsfs");
@@ -18,7 +19,6 @@ public class menuchartboost : MonoBehaviour
 
 	private void RequestBanner()
 	{
-		string adUnitId = "ca-app-pub-0000000000000000/0000000000";
 
 		
 		
@@ -34,12 +34,15 @@ public class menuchartboost : MonoBehaviour
 	}
 	public void InitButton(){
 		Debug.Log("init");
+		Globals.interstitial = new InterstitialAd(adUnitId);
 	}
 	public void CashButton(){
 		Debug.Log("cash");
+		Globals.interstitial.LoadAd(new AdRequest.Builder().Build());
 	}
 	public void ShowButton(){
 		Debug.Log("show");
+		Globals.interstitial.Show();
 	}
 
 }

@@ -30,7 +30,16 @@ namespace GoogleMobileAds.Api
 		public void Show() => Debug.Log("ads: banner shown");
 	}
 
+	/// <summary>Shown only once it has loaded.</summary>
 	public class InterstitialAd
 	{
+		bool loaded;
+		public InterstitialAd(string adUnitId) => Debug.Log("ads: interstitial " + adUnitId);
+		public void LoadAd(AdRequest request)
+		{
+			loaded = true;
+			Debug.Log("ads: interstitial loaded");
+		}
+		public void Show() => Debug.Log(loaded ? "ads: interstitial shown" : "ads: interstitial not loaded, not shown");
 	}
 }
