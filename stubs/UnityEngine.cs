@@ -21,7 +21,6 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public float this[int i] => i == 0 ? x : i == 1 ? y : z;
-		public override string ToString() => $"({x}, {y}, {z})";
 	}
 
 	/// <summary>Keeps the Euler angles it was made from; nothing here turns an object.</summary>
@@ -132,9 +131,8 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(System.Type type) => gameObject.GetComponent(type);
 
-		internal virtual Component CopyTo(GameObject owner)
+		internal Component CopyTo(GameObject owner)
 		{
 			Component copy = (Component)MemberwiseClone();
 			copy.gameObject = owner;
@@ -213,13 +211,6 @@ namespace UnityEngine
 			}
 			set { shared = value; instance = null; }
 		}
-
-		internal override Component CopyTo(GameObject owner)
-		{
-			Renderer copy = (Renderer)base.CopyTo(owner);
-			copy.instance = null;
-			return copy;
-		}
 	}
 
 	/// <summary>A box one unit a side, centred on its object's position.</summary>
@@ -282,7 +273,7 @@ namespace UnityEngine
 		public static Object Load(string path)
 		{
 			string file = Path.Combine(System.AppContext.BaseDirectory, "Resources", path + ".txt");
-			return File.Exists(file) ? new TextAsset(File.ReadAllText(file)) { name = path } : null;
+			return File.Exists(file) ? new TextAsset(File.ReadAllText(file)) : null;
 		}
 	}
 }
