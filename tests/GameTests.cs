@@ -23,7 +23,7 @@ public class GameTests
 		Scenes.Solve(game, 12);
 		Assert.Equal(9999, FsmVariables.GlobalVariables.GetFsmInt("record").Value);
 		Assert.True(game.GetComponent<PlayMakerFSM>().FsmVariables.GetFsmBool("newrecord").Value);
-		Assert.Equal(12, PlayerPrefsX.GetIntArray("records_easy", 9999, 75)[1]);
+		Assert.Equal(12, Scenes.SavedRecord());
 		Assert.Equal(new[] { "paars2", "blauw2", "groen2" },
 			Scenes.Blocks(game).Select(b => b.GetComponent<Renderer>().material.name.Replace(" (Instance)", "")).Distinct());
 	}
