@@ -17,6 +17,10 @@ public class menuchartboost : MonoBehaviour
 	void Update () {
 	}
 
+	void OnDestroy () {
+		bannerView.Destroy();
+	}
+
 	private void RequestBanner()
 	{
 

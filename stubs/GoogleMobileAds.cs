@@ -28,6 +28,7 @@ namespace GoogleMobileAds.Api
 			Debug.Log("ads: banner " + adUnitId + ", size " + adSize + ", position " + position);
 		public void LoadAd(AdRequest request) => Debug.Log("ads: banner loaded");
 		public void Show() => Debug.Log("ads: banner shown");
+		public void Destroy() => Debug.Log("ads: banner destroyed");
 	}
 
 	/// <summary>Shown only once it has loaded.</summary>

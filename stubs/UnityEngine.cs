@@ -58,10 +58,12 @@ namespace UnityEngine
 			return clone;
 		}
 
+		/// <summary>Runs OnDestroy on the object's scripts, then drops it and the objects below it.</summary>
 		public static void Destroy(Object obj)
 		{
 			GameObject gameObject = obj as GameObject;
 			if (gameObject == null) return;
+			gameObject.SendMessage("OnDestroy");
 			foreach (Transform child in gameObject.transform.children.ToList()) Destroy(child.gameObject);
 			gameObject.transform.parent = null;
 			GameObject.scene.Remove(gameObject);

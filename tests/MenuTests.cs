@@ -21,6 +21,13 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void Menu_loaded_again_destroys_the_last_menus_banner_first()
+	{
+		Scenes.Menu();
+		Assert.StartsWith("ads: banner destroyed\nklsfs\nads: banner ca-app-pub", Output(() => Scenes.Menu()));
+	}
+
+	[Fact]
 	public void Interstitial_is_shown_only_once_made_and_loaded()
 	{
 		menuchartboost menu = Scenes.Menu();
