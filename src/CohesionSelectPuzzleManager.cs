@@ -60,7 +60,6 @@ public class CohesionSelectPuzzleManager : MonoBehaviour
 		
 		FsmVariables.GlobalVariables.GetFsmInt("beginnummertegeltje").Value= t;
 		
-		UpdateTegeltjes(t);
 
 		for(int i=0;i<5;i++)
 		{
@@ -74,6 +73,8 @@ public class CohesionSelectPuzzleManager : MonoBehaviour
 		linkerhoek.x = -0.8f+i2*0.4f;
 
 		bolletje1 = Instantiate(bolletje1,linkerhoek,bolletje1.transform.rotation) as GameObject;	
+
+		UpdateTegeltjes(t);
 	
 	}
 	
