@@ -125,7 +125,6 @@ public class GameManagerCohesion : MonoBehaviour {
 
         foreach (GameObject temp in blokjeslijst) temp.SetActive(false);
 
-        Quaternion rotatie = Quaternion.Euler(0, 180, 0);
         puzzelnummer = FsmVariables.GlobalVariables.GetFsmInt("puzzelnummer").Value;
         level = FsmVariables.GlobalVariables.GetFsmInt("level").Value;
 
@@ -147,21 +146,21 @@ public class GameManagerCohesion : MonoBehaviour {
         aantalmoves = 0;
         // teller served as the text cursor inside OntleedPuzzel; it must be reset after parsing
         // and before it counts blocks.
-        teller = 0; ;
+        teller = 0;
 
-        for (int j = 0; j < 4; j++)
+        for (int j = 0; j < mapbreedte; j++)
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < mapbreedte; i++)
             {
                 int getal = levelmap[i, j];
                 if (getal != 0)
                 {
-                    float hulp3 = 1.95f;
+                    float hoogte = 1.95f;
                     // Cells are 1 unit apart and centred: cell (0,0) goes to (-1.5, 1.95, 1.5),
                     // cell (3,3) to (1.5, 1.95, -1.5).
-                    Vector3 hulp2 = new Vector3(i - 1.5f, hulp3, j * (-1) + 1.5f);
+                    Vector3 blokpos = new Vector3(i - 1.5f, hoogte, j * (-1) + 1.5f);
                     GameObject tempgameobject2 = blokjeslijst[teller];
-                    tempgameobject2.transform.position = hulp2;
+                    tempgameobject2.transform.position = blokpos;
 
                     if (getal == 1) tempgameobject2.GetComponent<Renderer>().material = mat1;
                     if (getal == 2) tempgameobject2.GetComponent<Renderer>().material = mat2;
@@ -198,29 +197,29 @@ public class GameManagerCohesion : MonoBehaviour {
     {
         GameObject tempgameobject1;
 
-        float hulp1 = 1f;
+        float afstand = 1f;
         for (int i = 0; i < teller; i++)
         {
             tempgameobject1 = blokjeslijst[i];
             // Ray length 1 equals the cell spacing, so only directly adjacent blocks are hit.
-            if (Physics.Raycast(tempgameobject1.transform.position, new Vector3(1, 0, 0), out hit, hulp1))
+            if (Physics.Raycast(tempgameobject1.transform.position, new Vector3(1, 0, 0), out hit, afstand))
             {
                 // Parenting the hit block's root under this block's root joins the two groups into
                 // one tree.
                 if (tempgameobject1.gameObject.name == hit.collider.gameObject.name) hit.transform.root.parent = tempgameobject1.transform.root;
 
             }
-            if (Physics.Raycast(tempgameobject1.transform.position, new Vector3(-1, 0, 0), out hit, hulp1))
+            if (Physics.Raycast(tempgameobject1.transform.position, new Vector3(-1, 0, 0), out hit, afstand))
             {
                 if (tempgameobject1.gameObject.name == hit.collider.gameObject.name) hit.transform.root.parent = tempgameobject1.transform.root;
 
             }
-            if (Physics.Raycast(tempgameobject1.transform.position, new Vector3(0, 0, 1), out hit, hulp1))
+            if (Physics.Raycast(tempgameobject1.transform.position, new Vector3(0, 0, 1), out hit, afstand))
             {
                 if (tempgameobject1.gameObject.name == hit.collider.gameObject.name) hit.transform.root.parent = tempgameobject1.transform.root;
 
             }
-            if (Physics.Raycast(tempgameobject1.transform.position, new Vector3(0, 0, -1), out hit, hulp1))
+            if (Physics.Raycast(tempgameobject1.transform.position, new Vector3(0, 0, -1), out hit, afstand))
             {
                 if (tempgameobject1.gameObject.name == hit.collider.gameObject.name) hit.transform.root.parent = tempgameobject1.transform.root;
 
@@ -383,22 +382,22 @@ public class GameManagerCohesion : MonoBehaviour {
         string levelstring = file1.text;
 
         teller = 0;
-        int temp = 0;
+        int gevonden = 0;
         int puzzelteller = 0;
 
         // Example: difficulty "1 2 1", level 0, puzzelnummer 1 needs two matches, found at the
         // third entry, so puzzelteller = 3.
-        while (temp != puzzelnummer+1)
+        while (gevonden != puzzelnummer+1)
         {
             if (GetGetal(levelstring) == level + 1)
             {
-                temp++;
+                gevonden++;
             }
             puzzelteller++;
         }
 
         teller = 0;
-        int hulp = 0;
+        int id = 0;
         // The first puzzle starts at the top of the file; any other puzzle is found by reading the
         // id after each '\r'.
         if (puzzelteller == 1) GetGetal(puzzelstring);
@@ -406,31 +405,31 @@ public class GameManagerCohesion : MonoBehaviour {
         {
             do
             {
-                if (puzzelstring[teller] == '\r') hulp = GetGetal(puzzelstring);
+                if (puzzelstring[teller] == '\r') id = GetGetal(puzzelstring);
 
                 teller++;
-            } while (hulp != puzzelteller);
+            } while (id != puzzelteller);
         }
 
-        Debug.Log(hulp);
+        Debug.Log(id);
 
         do
         {
 
             int i = GetGetal(puzzelstring);  // x-positie
             int j = GetGetal(puzzelstring); // y-positie
-            int getalbiep = GetGetal(puzzelstring); // aard blokje
+            int aard = GetGetal(puzzelstring); // aard blokje
             // Kind codes are mapped to colours 1 to 4; any other value is stored as read.
-            if (getalbiep == 16776961) getalbiep = 1;
-            if (getalbiep == 352256) getalbiep = 2;
-            if (getalbiep == 65536) getalbiep = 3;
-            if (getalbiep == 16733696) getalbiep = 4;
+            if (aard == 16776961) aard = 1;
+            if (aard == 352256) aard = 2;
+            if (aard == 65536) aard = 3;
+            if (aard == 16733696) aard = 4;
 
-            levelmap[i, j] = getalbiep;
+            levelmap[i, j] = aard;
 
             // Reads the id of the next line; the loop stops at the first line of another puzzle.
-            hulp = GetGetal(puzzelstring);
-        } while (hulp == puzzelteller);
+            id = GetGetal(puzzelstring);
+        } while (id == puzzelteller);
 
 
 
@@ -447,42 +446,42 @@ public class GameManagerCohesion : MonoBehaviour {
     int GetGetal(string str)
     {
 
-        char str1;
-        string hulp = string.Empty;
+        char teken;
+        string getal = string.Empty;
 
         do
         {
-            str1 = str[teller];
+            teken = str[teller];
             teller++;
 
-        } while (str1 < '0' || str1 > '9');
+        } while (teken < '0' || teken > '9');
 
         teller--;
         do
         {
-            hulp += str1;
+            getal += teken;
             teller++;
-            str1 = str[teller];
-        } while (str1 >= '0' && str1 <= '9');
+            teken = str[teller];
+        } while (teken >= '0' && teken <= '9');
 
 
-        return int.Parse(hulp);
+        return int.Parse(getal);
     }
 
 
     /// <summary>
-    /// Moves index just past the aantal-th occurrence of the character ask2code.
+    /// Moves index just past the aantal-th occurrence of the character asciicode.
     /// </summary>
-    void ZetIndex(int aantal, int ask2code)
+    void ZetIndex(int aantal, int asciicode)
     {
-        char hulp = puzzelstring[0];
+        char teken = puzzelstring[0];
         for (int i = 0; i < aantal; i++)
         {
             do
             {
-                hulp = puzzelstring[index];
+                teken = puzzelstring[index];
                 index++;
-            } while (hulp != ask2code);
+            } while (teken != asciicode);
         }
     }
 
