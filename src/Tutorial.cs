@@ -63,7 +63,6 @@ public class Tutorial : MonoBehaviour {
 		foreach (GameObject a in blokjeslijst){
 			a.SetActive(false);
 		}
-		Quaternion Rot = Quaternion.Euler(new Vector3(0f,180f,0f));
 
 		puzzelnummer = HutongGames.PlayMaker.FsmVariables.GlobalVariables.GetFsmInt("puzzelnummer").Value;
 		level = HutongGames.PlayMaker.FsmVariables.GlobalVariables.GetFsmInt("level").Value;
@@ -273,13 +272,13 @@ public class Tutorial : MonoBehaviour {
 		return int.Parse(getal);
 	}
 
-	private  void ZetIndex(int aantal, int ask2code){
+	private  void ZetIndex(int aantal, int asciicode){
 		char current = puzzelstring[0];
 		for (int i =0; i<aantal;i++){
 			do{
 				current = puzzelstring[index];
 				index++;
-			}while(current!=ask2code);
+			}while(current!=asciicode);
 		}
 
 	}
