@@ -15,7 +15,7 @@ public class CohesionSelectPuzzleManager : MonoBehaviour
 	int aantaltegeltjes=0;
 	GameObject clone;	
 	int level;
-	Vector3 linkerhoek = new Vector2();
+	Vector3 linkerhoek = new Vector3();
 	int[] records_easy;
 	int[] records_medium;
 	int[] records_hard;
@@ -69,8 +69,8 @@ public class CohesionSelectPuzzleManager : MonoBehaviour
 			clone = Instantiate(bolletje0, linkerhoek, bolletje0.transform.rotation)as GameObject;	
 		}
 		linkerhoek.y = linkerhoek.y+1;
-		int i2 = t/16;
-		linkerhoek.x = -0.8f+i2*0.4f;
+		int pagina = t/16;
+		linkerhoek.x = -0.8f+pagina*0.4f;
 
 		bolletje1 = Instantiate(bolletje1,linkerhoek,bolletje1.transform.rotation) as GameObject;	
 
@@ -86,34 +86,32 @@ public class CohesionSelectPuzzleManager : MonoBehaviour
 
 	void UpdateTegeltjes (int t)
 	{
-		int i2 = t/16;
-		linkerhoek.x = -0.8f+i2*0.4f;
+		int pagina = t/16;
+		linkerhoek.x = -0.8f+pagina*0.4f;
 		
 		bolletje1.transform.position = linkerhoek;		
 
-		if(i2==0)
+		if(pagina==0)
 		{
 			pijllinks.SetActive(false);
 		}
-		if(i2>=1)
+		if(pagina>=1)
 		{
 			pijllinks.SetActive(true);
 		}
 
 		// There are five pages (0 to 4), so the right arrow hides on page 4 and the left on page
 		// 0.
-		if(i2==4)
+		if(pagina==4)
 		{
 			pijlrechts.SetActive(false);
 		}
-		if(i2<=3)
+		if(pagina<=3)
 		{
 			pijlrechts.SetActive(true);
 		}
 
 		tk2dTextMesh tk2dtext;
-
-		int z0 = 0;
 
 		foreach(GameObject d in tegeltjeslijst)
 		{
@@ -127,7 +125,6 @@ public class CohesionSelectPuzzleManager : MonoBehaviour
 					if(records_easy[t]<9999)
 					{
 						d.GetComponent<Renderer>().material = icoon3;
-						z0++;
 
 					}
 					else
@@ -139,7 +136,6 @@ public class CohesionSelectPuzzleManager : MonoBehaviour
 					if(records_medium[t]<9999)
 					{
 						d.GetComponent<Renderer>().material = icoon3;
-						z0++;
 					
 					}
 					else
@@ -151,7 +147,6 @@ public class CohesionSelectPuzzleManager : MonoBehaviour
 					if(records_hard[t]<9999)
 					{
 						d.GetComponent<Renderer>().material = icoon3;
-						z0++;
 
 					}
 					else
@@ -166,7 +161,7 @@ public class CohesionSelectPuzzleManager : MonoBehaviour
 			}
 			// Hidden tiles are still renamed and relabelled; labels count from 1.
 			d.name = t.ToString();			
-			tk2dtext = d.transform.Find("Label").GetComponent<tk2dTextMesh>() as tk2dTextMesh; 					
+			tk2dtext = d.transform.Find("Label").GetComponent<tk2dTextMesh>(); 					
 			tk2dtext.text = (t+1).ToString();tk2dtext.Commit();
 			t++;		
 		}

@@ -8,12 +8,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public struct Vector2
-	{
-		public float x, y;
-		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-	}
-
 	public struct Vector3
 	{
 		public float x, y, z;
